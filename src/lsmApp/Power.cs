@@ -59,7 +59,7 @@ namespace lsmApp
 			grPower.Value[0, chartPoint++] = power;
 			
 			// limit of chart - set to max value
-			grPower.Value[0, chartPoint] = 2;
+			grPower.Value[0, chartPoint%300] = 2;
 			
 			// close and display
 			grPower.CloseData(SoftwareFX.ChartFX.Lite.COD.Values);

@@ -130,7 +130,7 @@ namespace lsmApp
 			rrgraph.Value[0, chartPoint++] = rr;
 			
 			// limit of chart - set to max value
-			rrgraph.Value[0, chartPoint] = 500;
+			rrgraph.Value[0, chartPoint%300] = 500;
 			
 			// close and display
 			rrgraph.CloseData(SoftwareFX.ChartFX.Lite.COD.Values);

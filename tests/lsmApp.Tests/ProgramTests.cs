@@ -22,6 +22,8 @@ namespace lsmApp.Tests
 			Assert.Equal("RR 1000 ms  HRV 141.4 ms  SCL 5.00-5.00  pulse 0.500-1.500", lines[6].Trim());
 			Assert.Equal("1.5", app.power.peakValue.Text);
 			Assert.Equal("1000", app.rrig.RRValue.Text);
+			// 300 more intervals: the RR window's ring wraps too
+			for(int i=0;i<300;i++){app.rrig.updateChartRR(1000);}
 		}
 	}
 }
