@@ -194,6 +194,9 @@ namespace Elrinex
 				}
 			}
 			
+			// fewer than two intervals give no spread
+			if(count<2){return 0;}
+
 			// some excel work: http://support.microsoft.com/?kbid=158071
 			variance = (sumX_2 - (sumX)*(sumX)/count) / (count -1);
 			

@@ -122,6 +122,8 @@ namespace lsmApp.Tests
 		{
 			// intervals 1000, 400, 900, 1600 and 1100: 400 and 1600 are left out
 			Assert.Equal(100, peaks(0, 1000, 1400, 2300, 3900, 5000).getHRV(), 6);
+			// one interval left: no spread rather than NaN
+			Assert.Equal(0, peaks(0, 1000, 1400).getHRV());
 		}
 
 		[Fact]
