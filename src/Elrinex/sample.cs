@@ -36,9 +36,8 @@ namespace Elrinex
 				b2 = Convert.ToByte (strHex, 16);
 			}catch{}
 
-			// The high byte is scaled by 255, not 256. Example: bytes 01 and 02 give (255+2)*.01 =
-			// 2.57.
-			SclPoint.signal=(((b1=b1*255)+b2)*.01);
+			// The high byte is scaled by 256. Example: bytes 01 and 02 give (256+2)*.01 = 2.58.
+			SclPoint.signal=(((b1=b1*256)+b2)*.01);
 			SclPoint.moment = moment;
 			// Reset so a failed parse of the pulse field reads as zero rather than reusing the
 			// conductance bytes.
@@ -51,8 +50,8 @@ namespace Elrinex
 				b2 = Convert.ToByte (strHex, 16);
 			}catch{}
 
-			// Pulse uses the same byte pair rule at a finer scale: bytes 01 and 02 give 0.257.
-			heart.signal=(((b1=b1*255)+b2)*.001);
+			// Pulse uses the same byte pair rule at a finer scale: bytes 01 and 02 give 0.258.
+			heart.signal=(((b1=b1*256)+b2)*.001);
 			heart.moment = moment;
 		}
 	}

@@ -23,7 +23,7 @@ namespace lsmApp.Tests
 		public static string raw(double scl, double pulse)
 		{
 			int s=(int)Math.Round(scl*100), h=(int)Math.Round(pulse*1000);
-			return String.Format("<RAW>{0:X2}{1:X2} {2:X2}{3:X2}", s/255, s%255, h/255, h%255);
+			return String.Format("<RAW>{0:X2}{1:X2} {2:X2}{3:X2}", s/256, s%256, h/256, h%256);
 		}
 
 		/// <summary>
@@ -61,8 +61,8 @@ namespace lsmApp.Tests
 		public void convertsRawLineToSclAndPulse()
 		{
 			sample s = new USBelrinex(device("<RAW>0102 0304")).read();
-			Assert.Equal(2.57, s.SclPoint.signal, 6);
-			Assert.Equal(.769, s.heart.signal, 6);
+			Assert.Equal(2.58, s.SclPoint.signal, 6);
+			Assert.Equal(.772, s.heart.signal, 6);
 		}
 
 		[Fact]
@@ -72,7 +72,7 @@ namespace lsmApp.Tests
 			sample bad = LS.read(), noPulse = LS.read();
 			Assert.Equal(0, bad.SclPoint.signal);
 			Assert.Equal(0, bad.heart.signal);
-			Assert.Equal(2.57, noPulse.SclPoint.signal, 6);
+			Assert.Equal(2.58, noPulse.SclPoint.signal, 6);
 			Assert.Equal(0, noPulse.heart.signal);
 		}
 
