@@ -37,7 +37,7 @@ namespace Elrinex
 			}catch{}
 
 			// The high byte is scaled by 256. Example: bytes 01 and 02 give (256+2)*.01 = 2.58.
-			SclPoint.signal=(((b1=b1*256)+b2)*.01);
+			SclPoint.signal=(((b1*256)+b2)*.01);
 			SclPoint.moment = moment;
 			// Reset so a failed parse of the pulse field reads as zero rather than reusing the
 			// conductance bytes.
@@ -51,7 +51,7 @@ namespace Elrinex
 			}catch{}
 
 			// Pulse uses the same byte pair rule at a finer scale: bytes 01 and 02 give 0.258.
-			heart.signal=(((b1=b1*256)+b2)*.001);
+			heart.signal=(((b1*256)+b2)*.001);
 			heart.moment = moment;
 		}
 	}
